@@ -124,6 +124,12 @@ public class CartController : MonoBehaviour
 		// Set in Start, so the static stays null until this object's first Start has run.
 		cartcontroller = this;
 		int @int = PlayerPrefs.GetInt("coin", 0);
+		SetcoinNumber(@int);
+		SetItemPrices();
+		SetFreecoinItemInfo(rateAppItem, "Rate App");
+		SetFreecoinItemInfo(vungleItem, "Watch Video");
+		SetFreecoinItemInfo(adcolonyItem, "Watch Video");
+		SetFreecoinItemInfo(unityAdsItem, "Watch Video");
 	}
 
 	private System.Collections.IEnumerator addCoinAfter(float t)
@@ -537,7 +543,7 @@ public class CartController : MonoBehaviour
 
 	/// <summary>
 	/// Charges itemCost and adds one to the saved counter under keyItem. The check reads
-	/// GameData.coins, while the new total is written to the "coin" pref. On a shortfall nothing is
+	/// GameData.coins, the same value as the "coin" pref the new total goes to. On a shortfall nothing is
 	/// charged, the labels show the current total, and the buy-coins flow opens with index 2, which
 	/// hides the store popup first. For example, 30 coins and a cost of 20 store 10 and raise the
 	/// counter by one. Passing "none" charges the coins without touching any counter.

@@ -280,9 +280,9 @@ public class GridItem : MonoBehaviour
                 ASCSDKInterface.Instance.StartLevel(GameData.ChooseLevels.ToString());
                 break;
             case 1:
-                if (UMusic.instance != null)
+                if (AudioClipManager.instance != null)
                 {
-                    UMusic.instance.Play();
+                    AudioClipManager.instance.Play();
                 }
                 // Stored zero-based, so tile 1 becomes 0.
                 Prefs.currentLevel = level-1;
@@ -351,6 +351,7 @@ public class GridItem : MonoBehaviour
                     GameData.ChooseLevels = chapter;
                 }
                 ASCSDKInterface.Instance.StartLevel(GameData.ChooseLevels.ToString());
+                _Start();
                 SelectModeManager.Instance.OnSelectMode(GameData.chosenWorld, GameData.chosenLevel);
                 break;
         }

@@ -9,6 +9,7 @@ public class OneLineLevelManager : MonoBehaviour
     // Level is an Empty Object including components: Suggestion, OneLineLevel
     private List<OneLineLevel> allLevels;
     public Text Level_text;
+    public GameObject winDialog;
     
     public void Awake()
     {
@@ -26,6 +27,12 @@ public class OneLineLevelManager : MonoBehaviour
             findLevel.gameObject.SetActive(true);
         }
         Level_text.text = "Level " + GameData.chosenLevel.ToString();      
+        OneLineEventManager.StartListening("GameOver", ShowWinDialog);
+    }
+
+    void ShowWinDialog(EventInfo info)
+    {
+        winDialog.SetActive(true);
     }
 
     OneLineLevel FindLevelById(int id)

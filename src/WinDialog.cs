@@ -65,7 +65,7 @@ public class WinDialog : UDialog
                 isRete = false;
             }
         }
-        
+        StartCoroutine(ShowStars());
     }
 
     IEnumerator ShowStars()

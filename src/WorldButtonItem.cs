@@ -15,6 +15,7 @@ public class WorldButtonItem : MonoBehaviour
     {
         // Sibling order gives a 1-based world number, so the first child is world 1.
         world = transform.GetSiblingIndex() + 1;
+        GetComponent<Button>().onClick.AddListener(() => { GameData.chosenWorld = world; Prefs.currentWorld = world - 1; });
         // levelTxt needs at least 4 entries, and 5 for case 3. Otherwise the writes below throw an
         // index-out-of-range exception.
         switch (GameData.SelectedGameIndex)
