@@ -65,10 +65,10 @@ public class GridItem : MonoBehaviour
 
     void LaserSellShowLevel()
     {
-        // This key uses chosenWorld as is, and the +1 moves the current tile one past the stored
-        // value. For example, stored 4 gives levels below 5 cleared, 5 current and 6 or more
+        // The key uses chosenWorld - 1, as the world screen reads it, and the +1 moves the current
+        // tile one past the stored value. For example, stored 4 gives levels below 5 cleared, 5 current and 6 or more
         // locked.
-        var temp = PlayerPrefs.GetInt(GameData.GameName + "World :" + GameData.chosenWorld) + 1;
+        var temp = PlayerPrefs.GetInt(GameData.GameName + "World :" + (GameData.chosenWorld - 1)) + 1;
         // activ[1] is the cleared sprite and activ[0] the locked one. Only locked tiles lose
         // button interactivity.
         if (level < temp)
@@ -287,7 +287,7 @@ public class GridItem : MonoBehaviour
                 // Stored zero-based, so tile 1 becomes 0.
                 Prefs.currentLevel = level-1;
                 Debug.Log(Prefs.currentLevel);
-                chapter = (Prefs.currentLevel - 1) * 60 + level+100;
+                chapter = (GameData.chosenWorld - 1) * 60 + level+100;
                 // Ids 101..200 belong to this game. Outside that band ChooseLevels keeps whatever
                 // value it held before.
                 if (chapter <= 200)

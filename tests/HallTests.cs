@@ -171,7 +171,7 @@ public class HallTests
     public void LevelGridShowsClearedCurrentAndLockedAndThePuzzleButtonForTheLaserGameOnly()
     {
         GameData.SelectedGameIndex = 7; GameData.GameName = "LaserSell"; GameData.chosenWorld = 2;
-        PlayerPrefs.SetInt("LaserSellWorld :2", 4);
+        PlayerPrefs.SetInt("LaserSellWorld :1", 4);
         var tiles = new[] { Tile(4), Tile(5), Tile(6) };
         var buttons = new GameObject("Buttons").AddComponent<ButtonController>();
         buttons.PuzzleButton = new GameObject("puzzle"); buttons.otherButton = new GameObject("other");
@@ -199,6 +199,7 @@ public class HallTests
         GameData.SelectedGameIndex = 1;
         Tile(5).OnClickButton();
         Assert.Equal(4, Prefs.currentLevel);
+        Assert.Equal(105, GameData.ChooseLevels);
         Assert.Same(ucommon.gameMusic, ucommon.audio.clip);
         Assert.True(ucommon.audio.isPlaying);
 
