@@ -71,7 +71,6 @@ namespace UnityEngine
     {
         public AudioClip clip;
         public bool loop;
-        public float volume = 1f;
         /// <summary>Not Unity's: every clip played, by Play or PlayOneShot, in order.</summary>
         public List<AudioClip> played = new List<AudioClip>();
         public bool isPlaying { get; private set; }

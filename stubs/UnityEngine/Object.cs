@@ -118,12 +118,6 @@ namespace UnityEngine
             return list.ToArray();
         }
 
-        public T GetComponentInChildren<T>(bool includeInactive = false)
-        {
-            T[] all = GetComponentsInChildren<T>(includeInactive);
-            return all.Length > 0 ? all[0] : default(T);
-        }
-
         public T[] GetComponentsInChildren<T>(bool includeInactive = false)
         {
             var list = new List<T>();
@@ -137,8 +131,6 @@ namespace UnityEngine
             foreach (Component c in go.m_components) if (c is T t && c.Alive) list.Add(t);
             foreach (Transform child in go.m_transform.m_children.ToArray()) Collect(child.gameObject, includeInactive, list);
         }
-
-        public bool CompareTag(string tag) { return this.tag == tag; }
 
         public static GameObject FindGameObjectWithTag(string tag)
         {
@@ -165,9 +157,7 @@ namespace UnityEngine
         public Transform transform { get { return m_gameObject.transform; } }
         public override string name { get { return m_gameObject.name; } set { m_gameObject.name = value; } }
         public string tag { get { return m_gameObject.tag; } set { m_gameObject.tag = value; } }
-        public bool CompareTag(string tag) { return m_gameObject.tag == tag; }
         public T GetComponent<T>() { return m_gameObject.GetComponent<T>(); }
-        public T GetComponentInChildren<T>(bool includeInactive = false) { return m_gameObject.GetComponentInChildren<T>(includeInactive); }
         public T[] GetComponentsInChildren<T>(bool includeInactive = false) { return m_gameObject.GetComponentsInChildren<T>(includeInactive); }
     }
 
@@ -213,14 +203,10 @@ namespace UnityEngine
             foreach (Coroutine c in Engine.s_coroutines) if (c.m_owner == this && c.m_method == methodName) c.m_done = true;
         }
 
-        public void StopAllCoroutines() { Engine.StopCoroutines(this); }
-
         public void Invoke(string methodName, float time)
         {
             Engine.s_invokes.Add(new Engine.PendingInvoke { target = this, method = methodName, due = Engine.s_time + time });
         }
-
-        public void CancelInvoke(string methodName) { Engine.s_invokes.RemoveAll(i => i.target == this && i.method == methodName); }
     }
 
     public class YieldInstruction { }

@@ -34,7 +34,7 @@ namespace UnityEngine
 
     public class BoxCollider2D : Collider2D
     {
-        public Vector2 size = Vector2.one;
+        public Vector2 size = new Vector2(1, 1);
 
         internal override float Intersect(Vector2 a, Vector2 b)
         {
@@ -64,10 +64,7 @@ namespace UnityEngine
     public struct RaycastHit2D
     {
         public Collider2D collider { get; internal set; }
-        public Vector2 point { get; internal set; }
         public float fraction { get; internal set; }
-        public float distance { get; internal set; }
-        public Transform transform { get { return collider != null ? collider.transform : null; } }
     }
 
     public static class Physics2D
@@ -84,7 +81,7 @@ namespace UnityEngine
                     if (!c.enabled) continue;
                     float t = c.Intersect(start, end);
                     if (t < 0f) continue;
-                    hits.Add(new RaycastHit2D { collider = c, fraction = t, point = start + (end - start) * t, distance = (end - start).magnitude * t });
+                    hits.Add(new RaycastHit2D { collider = c, fraction = t });
                 }
             }
             hits.Sort((x, y) => x.fraction.CompareTo(y.fraction));

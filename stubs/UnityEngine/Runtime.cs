@@ -11,13 +11,11 @@ namespace UnityEngine
     {
         public static float time { get { return (float)Engine.s_time; } }
         public static float deltaTime { get; internal set; }
-        public static int frameCount { get { return Engine.s_frame; } }
     }
 
     public static class Debug
     {
         public static void Log(object message) { Host.Log.WriteLine(message); }
-        public static void LogWarning(object message) { Host.Log.WriteLine("Warning: " + message); }
         public static void LogError(object message) { Host.Log.WriteLine("Error: " + message); }
     }
 
@@ -47,12 +45,9 @@ namespace UnityEngine
 
         public static int GetInt(string key, int defaultValue = 0) { return s_values.TryGetValue(key, out object v) && v is int i ? i : defaultValue; }
         public static void SetInt(string key, int value) { s_values[key] = value; }
-        public static float GetFloat(string key, float defaultValue = 0f) { return s_values.TryGetValue(key, out object v) && v is float f ? f : defaultValue; }
-        public static void SetFloat(string key, float value) { s_values[key] = value; }
         public static string GetString(string key, string defaultValue = "") { return s_values.TryGetValue(key, out object v) && v is string s ? s : defaultValue; }
         public static void SetString(string key, string value) { s_values[key] = value; }
         public static bool HasKey(string key) { return s_values.ContainsKey(key); }
-        public static void DeleteKey(string key) { s_values.Remove(key); }
         public static void DeleteAll() { s_values.Clear(); }
         public static void Save() { }
     }
