@@ -51,14 +51,14 @@ namespace UnityEngine
 
         static bool UserSerializable(Type t)
         {
-            return t.IsSerializable && !t.IsGenericType && t.Assembly != typeof(object).Assembly && !typeof(Object).IsAssignableFrom(t);
+            return t.IsDefined(typeof(SerializableAttribute), false) && !t.IsGenericType && t.Assembly != typeof(object).Assembly && !typeof(Object).IsAssignableFrom(t);
         }
 
         static bool IsEngineType(Type t) { return t.Assembly == typeof(Object).Assembly; }
 
         static bool Serialized(FieldInfo f, bool engine)
         {
-            if (f.IsNotSerialized || f.IsInitOnly || typeof(Delegate).IsAssignableFrom(f.FieldType)) return false;
+            if (f.IsDefined(typeof(NonSerializedAttribute), false) || f.IsInitOnly || typeof(Delegate).IsAssignableFrom(f.FieldType)) return false;
             return engine || f.IsPublic || f.IsDefined(typeof(SerializeField), false);
         }
 
