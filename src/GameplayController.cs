@@ -11,7 +11,6 @@ public class GameplayController : MonoBehaviour
 
     public Enums.GameState State;
     public bool isShooting;
-    public bool isBubbleSwapping;
     public Bubble _loadedBubble;
     public Bottle bottle;
     public GameObject loseMenu;
@@ -44,7 +43,6 @@ public class GameplayController : MonoBehaviour
     /// </summary>
     public void SetBubbleSwapping(bool on)
     {
-        isBubbleSwapping = on;
         if (!on && State == Enums.GameState.betweenBubbleDestroy)
         {
             State = Enums.GameState.playing;

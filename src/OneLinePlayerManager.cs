@@ -5,9 +5,6 @@ using UnityEngine;
 /// </summary>
 public class OneLinePlayerManager : OneLineSingleton<OneLinePlayerManager>
 {
-    public int selectedCharacter;
-    public int kidMode;
-
     public int playerCoin
     {
         get { return GameData.coins; }
@@ -15,8 +12,6 @@ public class OneLinePlayerManager : OneLineSingleton<OneLinePlayerManager>
 
     protected override void Initialize()
     {
-        selectedCharacter = PlayerPrefs.GetInt("selectedCharacter", 0);
-        kidMode = PlayerPrefs.GetInt("kidMode", 0);
     }
 
     public void AddCoin(int coin)
@@ -31,13 +26,11 @@ public class OneLinePlayerManager : OneLineSingleton<OneLinePlayerManager>
 
     public void SelectCharacter(int characterId)
     {
-        selectedCharacter = characterId;
         PlayerPrefs.SetInt("selectedCharacter", characterId);
     }
 
     public void UpdateKidMode(int flag)
     {
-        kidMode = flag;
         PlayerPrefs.SetInt("kidMode", flag);
     }
 }
