@@ -179,5 +179,6 @@ public class APESingle : MonoBehaviour {
                 ASCSDKInterface.Instance.UserBuyBoosterInfo("1100金币", GameData.Buy18 += 1, 18.0);
                 break;
         }
+        GameData.SavaGameData();
     }
 }

@@ -13,6 +13,7 @@ public class ButtonStatusImg : MonoBehaviour
 	{
 		// A missing key counts as enabled; sprite 0 shows enabled, sprite 1 disabled.
 		_keyenable = PlayerPrefs.GetInt(keyName,1) == 1 ? true : false;
+		LaserSellSoundManager.MUTE = !_keyenable;
 		int idx =  _keyenable == true ? 0 : 1;
 		imgbtn.sprite = sprs [idx];
 	}

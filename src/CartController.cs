@@ -336,7 +336,6 @@ public class CartController : MonoBehaviour
 		Sound.instance.PlayButton(Sound.Button.Default);
 		if (GameData.coins >= 50)
 		{
-			GameData.coins -= 50;
 			BuyItem(Configurations.BoosterItem._10EXTRA);
 		}
 		else
@@ -389,7 +388,7 @@ public class CartController : MonoBehaviour
 
 	/// <summary>
 	/// Prices are set here per case, not taken from CoinManager.BOOSTER_PRICE. Rainbow costs 20,
-	/// super aim 25, super swap 10, dragon egg 100, each anti item 20, ten extra shots 40 and each
+	/// super aim 25, super swap 10, dragon egg 100, each anti item 20, ten extra shots 50 and each
 	/// lantern fill 15. Boosters are pushed to BoosterManager only when one is assigned.
 	/// </summary>
 	private void BuyItem(Configurations.BoosterItem item)
@@ -491,7 +490,7 @@ public class CartController : MonoBehaviour
 		case Configurations.BoosterItem._10EXTRA:
 		{
 			// The extra-shot case and all lantern-fill cases count under KEYITEM[7].
-			if (BuyChecker(40, CoinManager.KEYITEM[7]))
+			if (BuyChecker(50, CoinManager.KEYITEM[7]))
 			{
 				GameplayController.AddExtraShoot(10);
 				CloseAddExtraBubble();

@@ -10,7 +10,7 @@ public class CoinManager : MonoBehaviour
 {
     public static CoinManager action;
 
-    public static int[] BOOSTER_PRICE = { 20, 25, 10, 100, 20, 20, 20, 40, 15 };
+    public static int[] BOOSTER_PRICE = { 20, 25, 10, 100, 20, 20, 20, 50, 15 };
 
     public static string[] KEYITEM = { "Rainbow", "SuperAim", "SuperSwap", "DragonEgg", "AntiBadboon", "AntiDeath", "AntiLaternDrain", "InGameItem" };
 

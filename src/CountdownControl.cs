@@ -102,6 +102,7 @@ public class CountdownControl : MonoBehaviour
         // Both times are reset to now, so the three-hour wait restarts from this click.
         GameData.overTime = System.DateTime.Now;
         GameData.StarTime = System.DateTime.Now;
+        GameData.SavaGameData();
         remainingSecond = CeremonyTime * 60 - int.Parse(GameData.remainingTime.TotalSeconds.ToString());
 
         Hour.gameObject.SetActive(true);

@@ -66,8 +66,8 @@ public class GridItem : MonoBehaviour
     void LaserSellShowLevel()
     {
         // The key uses chosenWorld - 1, as the world screen reads it, and the +1 moves the current
-        // tile one past the stored value. For example, stored 4 gives levels below 5 cleared, 5 current and 6 or more
-        // locked.
+        // tile one past the stored value. For example, stored 4 gives levels below 5 cleared, 5
+        // current and 6 or more locked.
         var temp = PlayerPrefs.GetInt(GameData.GameName + "World :" + (GameData.chosenWorld - 1)) + 1;
         // activ[1] is the cleared sprite and activ[0] the locked one. Only locked tiles lose
         // button interactivity.
@@ -175,9 +175,9 @@ public class GridItem : MonoBehaviour
     void BobbleShowLevel()
     {
 
-        // The stored value minus 1. Stored 5 gives temp 4: levels 1..4 show cleared, 5 is current
-        // with the locked sprite, and 6 or more are locked.
-        var temp = PlayerPrefs.GetInt(GameData.GameName + "World :" + (GameData.chosenWorld - 1)) - 1;
+        // The stored value minus 1, an unset key counting as 1. Stored 5 gives temp 4: levels 1..4
+        // show cleared, 5 is current with the locked sprite, and 6 or more are locked.
+        var temp = PlayerPrefs.GetInt(GameData.GameName + "World :" + (GameData.chosenWorld - 1), 1) - 1;
         if (level < temp)
         {
             GetComponent<Image>().sprite = activ[1];

@@ -32,6 +32,9 @@ public class OneLineLevelManager : MonoBehaviour
 
     void ShowWinDialog(EventInfo info)
     {
+        // The grid reads the current tile, one past the won one; it never goes down.
+        string key = GameData.GameName + "World :" + (GameData.chosenWorld - 1);
+        PlayerPrefs.SetInt(key, Math.Max(PlayerPrefs.GetInt(key), GameData.chosenLevel - 25 * (GameData.chosenWorld - 1) + 1));
         winDialog.SetActive(true);
     }
 

@@ -1,7 +1,7 @@
 // Stand-ins for the ad and analytics SDKs (ASCSDKInterface with ASCExtraGameData, and VGLib):
 // no ad, store or server is reached; each call is recorded in `calls` as "Name(args)". Load*
-// makes that ad ready and Show* uses it. No purchase is ever reported from here. Not the SDKs'
-// code.
+// makes that ad ready and Show* uses it; VGLib.AddCoin adds to the "coin" pref. No purchase is
+// ever reported from here. Not the SDKs' code.
 using System.Collections.Generic;
 
 public class ASCSDKData
@@ -115,7 +115,11 @@ public class VGLib
 
     public VGLib() { VideoAds = new VideoAdsManager(this); }
 
-    public void AddCoin(int coin) { calls.Add("AddCoin(" + coin + ")"); }
+    public void AddCoin(int coin)
+    {
+        calls.Add("AddCoin(" + coin + ")");
+        UnityEngine.PlayerPrefs.SetInt("coin", UnityEngine.PlayerPrefs.GetInt("coin") + coin);
+    }
     public void SendEvent(string category, string action, string label) { calls.Add("SendEvent(" + category + ", " + action + ", " + label + ")"); }
     public void LogScreen(string screen) { calls.Add("LogScreen(" + screen + ")"); }
     public void ShowBanner() { calls.Add("ShowBanner()"); }

@@ -5,7 +5,7 @@ using UnityEngine;
 public class EffectSettings : MonoBehaviour
 {
     public GameObject Target;
-    public float MoveSpeed = 10f;
+    const float MoveSpeed = 10f;
 
     void Update()
     {

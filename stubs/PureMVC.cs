@@ -17,9 +17,8 @@ namespace PureMVC.Patterns
     public class Mediator
     {
         public const string NAME = "Mediator";
-        protected string m_mediatorName;
 
-        public Mediator(string mediatorName) { m_mediatorName = mediatorName ?? NAME; }
+        public Mediator(string mediatorName) { }
 
         public virtual IList<string> ListNotificationInterests() { return new List<string>(); }
 

@@ -7,11 +7,11 @@ using UnityEngine.UI;
 
 namespace SUIFW
 {
-    public enum UIFormType { Normal, Fixed, PopUp }
+    public enum UIFormType { Normal }
 
-    public enum UIFormShowMode { Normal, ReverseChange, HideOther }
+    public enum UIFormShowMode { Normal }
 
-    public enum UIFormLucenyType { Lucency, Translucence, ImPenetrable, Pentrate }
+    public enum UIFormLucenyType { Lucency }
 
     public class UIType
     {

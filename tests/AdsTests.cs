@@ -86,6 +86,8 @@ public class AdsTests
         ape.PaymentSuccess(2);
         ape.PaymentSuccess(5);
         ape.PaymentSuccess(5);
+        GameData.LoadGameData();
+        Assert.Equal(2, GameData.Buy18);
         Assert.Equal(10 + 110 + 2200, GameData.coins);
         Assert.Equal(new[] { "Evaluation()", "SDKExit()", "SubmitGameData(5)", "UserBuyBoosterInfo(110金币, 1, 5)",
             "UserBuyBoosterInfo(1100金币, 1, 18)", "UserBuyBoosterInfo(1100金币, 2, 18)" }, calls);

@@ -86,7 +86,7 @@ public class BubbleShopTests
     [Fact]
     public void TheExtraOfferAddsTenShotsAndALanternFillFillsItsBottle()
     {
-        CartController cart = Cart(3, 200);
+        CartController cart = Cart(3, 100);
         GameplayController gameplay = BubbleScene.Level(4).gamePlayController;
         gameplay.State = Enums.GameState.OutOfMove;
         cart.ShowAddExtraBubblePopup();
@@ -94,6 +94,8 @@ public class BubbleShopTests
         Assert.Equal("50", cart.txtPrice10Extra.text);
         cart.Buy10Extra();
         Assert.Equal(10, gameplay.remainingShoots);
+        Assert.Equal(50, GameData.coins);
+        Assert.Equal(50, CoinManager.BOOSTER_PRICE[7]);
         Assert.Equal(Enums.GameState.playing, gameplay.State);
         Host.Run(0.6f);
         Assert.False(cart._10ExtraPopup.activeSelf || cart.gameObject.activeSelf);
@@ -110,6 +112,7 @@ public class BubbleShopTests
         GameData.coins = 45;
         cart.Buy10Extra();
         Assert.Equal(10, gameplay.remainingShoots);
+        Assert.Equal(45, GameData.coins);
         Assert.True(cart.StorePopup.activeSelf);
     }
 
@@ -271,7 +274,7 @@ public class BubbleShopTests
         Assert.True(cart.rateApp.gameObject.activeSelf && cart.rateApp.interactable);
         cart.GetRewardRateApp();
         Assert.Equal("https://play.google.com/store/apps/details?id=com.example.game", Host.OpenedUrls[0]);
-        Assert.Contains("AddCoin(50)", VGLib.vgLib.calls);
+        Assert.Equal(50, GameData.coins);
         Assert.Contains("SendEvent(Home Rating, Rating, Click)", VGLib.vgLib.calls);
         Assert.False(cart.rateApp.interactable);
         cart.OpenFreeCoinPopup(3);

@@ -48,6 +48,9 @@ public class DialogTests
         Assert.False(c.NotGetUI.gameObject.activeSelf || c.Hour.gameObject.activeSelf || c.Second.gameObject.activeSelf);
 
         c.GetCereMonyButtonClick();
+        DateTime claimed = GameData.overTime;
+        GameData.LoadGameData();
+        Assert.Equal(claimed, GameData.overTime);
         Assert.False(c.GetUI.gameObject.activeSelf);
         Assert.True(c.ShowGetCereMonoy.activeSelf && c.Hour.gameObject.activeSelf);
         Assert.Single(sound.sfxSource.played);

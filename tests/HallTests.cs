@@ -183,11 +183,19 @@ public class HallTests
         Assert.False(tiles[2].GetComponent<Button>().interactable);
         Assert.True(buttons.PuzzleButton.activeSelf && !buttons.otherButton.activeSelf);
 
-        GameData.SelectedGameIndex = 3;
+        GameData.SelectedGameIndex = 3; GameData.GameName = "Bobble"; GameData.chosenWorld = 1;
+        var fresh = new[] { Tile(1), Tile(2) };
         var other = new GameObject("Buttons2").AddComponent<ButtonController>();
         other.PuzzleButton = new GameObject("puzzle"); other.otherButton = new GameObject("other");
         Host.Frame();
         Assert.True(!other.PuzzleButton.activeSelf && other.otherButton.activeSelf);
+        Assert.True(fresh[0].current.activeSelf && fresh[0].GetComponent<Button>().interactable);
+        Assert.False(fresh[1].GetComponent<Button>().interactable);
+        PlayerPrefs.SetInt("BobbleWorld :0", 3);
+        var saved = new[] { Tile(2), Tile(3), Tile(4) };
+        Host.Frame();
+        Assert.Same(saved[0].activ[1], saved[0].GetComponent<Image>().sprite);
+        Assert.True(saved[1].current.activeSelf && !saved[2].GetComponent<Button>().interactable);
     }
 
     [Fact]

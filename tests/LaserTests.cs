@@ -140,6 +140,8 @@ public class LaserTests
         toggle.sprs = new[] { new Sprite(), new Sprite() };
         Host.Frame();
         Assert.Same(toggle.sprs[1], img.sprite);
+        sounds.PlayClipHint();
+        Assert.Empty(sounds.adsMain.played);
         toggle.OnClickButton();
         Assert.Same(toggle.sprs[0], img.sprite);
         Assert.Equal(1, PlayerPrefs.GetInt("Sound"));

@@ -104,6 +104,7 @@ public class OneLineTests
     [Fact]
     public void DrawingJoinsNeighboursTrimsUndoesAndTheLastDotWins()
     {
+        GameData.GameName = "OneLine"; GameData.chosenWorld = 1;
         Dot[] d = Dots(Scene(3));
         d[1].CallCheckPath();
         Assert.Same(lit, d[1].GetComponent<SpriteRenderer>().sprite);
@@ -131,6 +132,10 @@ public class OneLineTests
         Assert.False(win.activeSelf);
         d[2].CallCheckNextMove();
         Assert.True(win.activeSelf);
+        Assert.Equal(4, PlayerPrefs.GetInt("OneLineWorld :0"));
+        PlayerPrefs.SetInt("OneLineWorld :0", 9);
+        OneLineEventManager.TriggerEvent("GameOver", null);
+        Assert.Equal(9, PlayerPrefs.GetInt("OneLineWorld :0"));
         Host.Frame();
         Assert.Equal("一笔画", win.GetComponent<WinDialog>().levelName.text);
     }
@@ -184,9 +189,9 @@ public class OneLineTests
         Assert.Empty(a.GetComponent<Suggestion>().suggestingPath);
     }
 
-    static Touch T(TouchPhase phase, float x, float y, int finger = 0)
+    static Touch T(TouchPhase phase, float x, float y)
     {
-        return new Touch { fingerId = finger, phase = phase, position = new Vector2(x, y) };
+        return new Touch { phase = phase, position = new Vector2(x, y) };
     }
 
     [Fact]
@@ -197,9 +202,9 @@ public class OneLineTests
         receiver.touchDownEvent.AddListener(p => seen.Add("down " + p.x + "," + p.y));
         receiver.touchMoveEvent.AddListener(p => seen.Add("move " + p.x + "," + p.y));
         receiver.touchEndedEvent.AddListener(p => seen.Add("end " + p.x + "," + p.y));
-        Host.SetTouches(T(TouchPhase.Began, 1, 2), T(TouchPhase.Moved, 3, 4, 1), T(TouchPhase.Stationary, 5, 6, 2));
+        Host.SetTouches(T(TouchPhase.Began, 1, 2), T(TouchPhase.Moved, 3, 4), T(TouchPhase.Stationary, 5, 6));
         Host.Frame();
-        Host.SetTouches(T(TouchPhase.Ended, 7, 8, 1));
+        Host.SetTouches(T(TouchPhase.Ended, 7, 8));
         Host.Frame();
         Assert.Equal(new[] { "down 1,2", "move 3,4", "end 7,8" }, seen);
 

@@ -54,10 +54,7 @@ namespace UnityEngine.UI
         public ButtonClickedEvent onClick = new ButtonClickedEvent();
     }
 
-    public class Slider : Selectable
-    {
-        public float value;
-    }
+    public class Slider : Selectable { }
 
     public class Toggle : Selectable
     {

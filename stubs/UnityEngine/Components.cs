@@ -36,7 +36,6 @@ namespace UnityEngine
     public class SpriteRenderer : Renderer
     {
         public Sprite sprite;
-        public Color color = Color.white;
     }
 
     public class MeshRenderer : Renderer { }
@@ -116,7 +115,6 @@ namespace UnityEngine
     public class Canvas : Behaviour
     {
         public int sortingLayerID;
-        public int sortingOrder;
     }
 
     public class CanvasRenderer : Component

@@ -44,8 +44,6 @@ namespace UnityEngine
             return Engine.Instantiate(original, position, rotation, null);
         }
 
-        public static T Instantiate<T>(T original, Transform parent) where T : Object { return Engine.Instantiate(original, null, null, parent); }
-
         public static void Destroy(Object obj, float t = 0f) { Engine.Destroy(obj, t); }
 
         public static void DestroyImmediate(Object obj) { Engine.DestroyNow(obj); }
@@ -77,7 +75,6 @@ namespace UnityEngine
         }
 
         public Transform transform { get { return m_transform; } }
-        public GameObject gameObject { get { return this; } }
         public string tag { get; set; } = "Untagged";
         public int layer { get; set; }
         public bool activeSelf { get { return m_activeSelf; } }

@@ -91,14 +91,9 @@ namespace UnityEngine
 
     public struct LayerMask
     {
-        static readonly Dictionary<string, int> s_layers = new Dictionary<string, int>
-        {
-            { "Default", 0 }, { "TransparentFX", 1 }, { "Ignore Raycast", 2 }, { "Water", 4 }, { "UI", 5 }
-        };
+        static readonly Dictionary<string, int> s_layers = new Dictionary<string, int>();
 
         int m_mask;
-
-        public int value { get { return m_mask; } set { m_mask = value; } }
 
         public static implicit operator int(LayerMask mask) { return mask.m_mask; }
         public static implicit operator LayerMask(int intVal) { return new LayerMask { m_mask = intVal }; }

@@ -21,11 +21,10 @@ namespace UnityEngine
 
     public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
 
-    public enum KeyCode { None = 0, Escape = 27 }
+    public enum KeyCode { Escape = 27 }
 
     public struct Touch
     {
-        public int fingerId { get; set; }
         public Vector2 position { get; set; }
         public TouchPhase phase { get; set; }
     }
@@ -75,7 +74,7 @@ namespace UnityEngine
 
     public static class Resources
     {
-        static readonly string[] s_extensions = { ".txt", ".xml", ".json", ".bytes", ".csv" };
+        static readonly string[] s_extensions = { ".txt", ".xml" };
 
         /// <summary>A prefab the host registered under that path, or a text asset from the
         /// Resources folder beside the build; null when there is neither.</summary>
@@ -89,7 +88,5 @@ namespace UnityEngine
             }
             return null;
         }
-
-        public static T Load<T>(string path) where T : Object { return Load(path) as T; }
     }
 }

@@ -86,12 +86,6 @@ namespace UnityEngine
             if (before != go.activeInHierarchy) Engine.ActiveChanged(go, !before);
         }
 
-        public Transform Find(string name)
-        {
-            foreach (Transform child in m_children) if (child.name == name) return child;
-            return null;
-        }
-
         /// <summary>Walks the children by index, as Unity does.</summary>
         public IEnumerator GetEnumerator()
         {
