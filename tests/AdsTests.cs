@@ -84,13 +84,13 @@ public class AdsTests
         GameData.coins = 10;
         ape.PaymentSuccess(1);
         ape.PaymentSuccess(2);
-        ape.PaymentSuccess(5);
-        ape.PaymentSuccess(5);
+        ape.PaymentSuccess(4);
+        ape.PaymentSuccess(4);
         GameData.LoadGameData();
-        Assert.Equal(2, GameData.Buy18);
-        Assert.Equal(10 + 110 + 2200, GameData.coins);
+        Assert.Equal(2, GameData.Buy10);
+        Assert.Equal(10 + 110 + 900, GameData.coins);
         Assert.Equal(new[] { "Evaluation()", "SDKExit()", "SubmitGameData(5)", "UserBuyBoosterInfo(110金币, 1, 5)",
-            "UserBuyBoosterInfo(1100金币, 1, 18)", "UserBuyBoosterInfo(1100金币, 2, 18)" }, calls);
+            "UserBuyBoosterInfo(450金币, 1, 10)", "UserBuyBoosterInfo(450金币, 2, 10)" }, calls);
     }
 
     [Fact]
