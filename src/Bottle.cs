@@ -214,6 +214,7 @@ public class Bottle : MonoBehaviour {
         yield return new WaitForSeconds(0.45f);
         particle.transform.position = water.gameObject.transform.position;
         particle.SetActive(true);
+        anim.Play(deactive);
         StartCoroutine(Reset(water));
         yield return new WaitForSeconds(1.3f);
         lastEffect.SetActive(true);

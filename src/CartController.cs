@@ -113,6 +113,8 @@ public class CartController : MonoBehaviour
 
 	private int popupidx = -1;
 
+	private Coroutine incCoins, pendingStep;
+
 	public Text nodata;
 
 	private PopupIndex IndexPopup;
@@ -258,8 +260,11 @@ public class CartController : MonoBehaviour
 		int @int = PlayerPrefs.GetInt("coin", 0);
 		PlayerPrefs.SetInt("coin", @int + coin);
 		SetcoinNumber(@int);
-		StopCoroutine("IEIncCoins");
-		StartCoroutine(IEIncCoins(coin, @int));
+		if (incCoins != null)
+		{
+			StopCoroutine(incCoins);
+		}
+		incCoins = StartCoroutine(IEIncCoins(coin, @int));
 	}
 
 	/// <summary>
@@ -1068,10 +1073,13 @@ public class CartController : MonoBehaviour
 		OpenFreeCoinPopup(indx);
 	}
 
+	/// <summary>
+	/// Index 3 lets the close coroutine hide the whole controller once the popup's animation has played.
+	/// </summary>
 	public void HideFreeCoinPopup()
 	{
+		popupidx = 3;
 		CloseFreeCoinPopup();
-		base.gameObject.SetActive(value: false);
 	}
 
 	private System.Collections.IEnumerator IEOpenShop()
@@ -1088,8 +1096,11 @@ public class CartController : MonoBehaviour
 
 	public void waitToDo(float delayTime, System.Collections.IEnumerator nextstep)
 	{
-		StopCoroutine("waitToDo2");
-		StartCoroutine(waitToDo2(delayTime, nextstep));
+		if (pendingStep != null)
+		{
+			StopCoroutine(pendingStep);
+		}
+		pendingStep = StartCoroutine(waitToDo2(delayTime, nextstep));
 	}
 
 	private System.Collections.IEnumerator waitToDo2(float delayTime, System.Collections.IEnumerator nextstep)

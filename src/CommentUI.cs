@@ -13,7 +13,7 @@ public class CommentUI : MonoBehaviour
         Init();
         if (Instance == null)
         {
-            Instance = new CommentUI();
+            Instance = this;
         }
         CommentButton.onClick.AddListener(() =>
         {

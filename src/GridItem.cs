@@ -269,12 +269,13 @@ public class GridItem : MonoBehaviour
 
 
                 GameData.chosenLevel = level;
-                // Flattens world and tile at 60 per world, e.g. world 2, level 5 gives 65. Above
-                // 100 chosenLevel keeps the bare tile number.
+                // Flattens world and tile at 60 per world, e.g. world 2, level 5 gives 65, also the
+                // reported id. Above 100 chosenLevel keeps the bare tile number.
                 var chapter = (GameData.chosenWorld - 1) * 60 + level;
                 if (chapter <= 100)
                 {
                     GameData.chosenLevel = chapter;
+                    GameData.ChooseLevels = chapter;
                 }
 
                 ASCSDKInterface.Instance.StartLevel(GameData.ChooseLevels.ToString());

@@ -32,8 +32,8 @@ public class LaserDirection : MonoBehaviour
 			transform.Translate (Vector3.right * speed * Time.deltaTime);
 
 			// A tolerance is needed because each step covers speed times frame time and rarely
-			// lands exactly on the end.
-			if (Vector3.Distance (transform.position, posEnd) <= 0.2f) 
+			// lands exactly on the end; a long frame's step past the end stops it too.
+			if (Vector3.Distance (transform.position, posStart) >= Vector3.Distance (posStart, posEnd) - 0.2f) 
 			{
 				moving = false;
 

@@ -103,15 +103,17 @@ public class AdsTests
         ok.AddComponent<Button>();
         prefab.AddComponent<CommentUI>().UI = prefab;
         Host.RegisterPrefab("Praise/Praise", prefab);
-        Object.Instantiate(prefab).name = "ScenePraise";
+        var popup = Object.Instantiate(prefab);
+        popup.name = "ScenePraise";
+        popup.SetActive(false);
         var button = new GameObject("Comment").AddComponent<Button>();
         button.gameObject.AddComponent<CommentButton>();
         Ape();
         calls.Clear();
 
         button.onClick.Invoke();
-        var popup = GameObject.Find("Praise(Clone)");
         Assert.True(popup.activeInHierarchy);
+        Assert.Null(GameObject.Find("Praise(Clone)"));
         popup.transform.GetChild(1).GetComponent<Button>().onClick.Invoke();
         Assert.Equal(new[] { "Evaluation()" }, calls);
     }

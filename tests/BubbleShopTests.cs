@@ -303,6 +303,13 @@ public class BubbleShopTests
         Host.Run(0.6f);
         Assert.Equal(State.NOTHING, HomeScene.home.state);
         Assert.False(cart.gameObject.activeSelf);
+
+        cart.ShowFreeCoinPopup(2);
+        Host.Run(1.2f);
+        cart.HideFreeCoinPopup();
+        Host.Run(0.6f);
+        Assert.Equal(State.NOTHING, HomeScene.home.state);
+        Assert.False(cart.gameObject.activeSelf);
     }
 
     [Fact]

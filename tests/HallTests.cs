@@ -221,6 +221,9 @@ public class HallTests
         Assert.True(klotski.musicSource.isPlaying);
         Host.Frame();
         Assert.Equal(2, SceneManager.GetActiveScene().buildIndex);
+        GameData.SelectedGameIndex = 0;
+        Tile(5).OnClickButton();
+        Assert.Equal(65, GameData.ChooseLevels);
 
         GameData.SelectedGameIndex = 7; GameData.chosenWorld = 1;
         ASCSDKInterface.Instance.calls.Clear();
